@@ -32,7 +32,7 @@ public class BusTrig : MonoBehaviour
     }
     void OnTriggerExit(Collider col)
     {
-        print("TriggerEnter with " + col.transform.name);
+        print("TriggerExit with " + col.transform.name);
 
         if (col.transform.tag == "Bus")
         {

@@ -369,6 +369,12 @@ public class Buscontrol : MonoBehaviour
 
         GetComponent<Animation>().Play("close");
         brake = false;
+
+        // The second completed stop drops the passengers off, which completes the level.
+        if (parkTbus > 1)
+        {
+            LevelManager.GetComponent<LevelsManager>().GManTimer.LevelComplete();
+        }
     }
 
     public void GearBtn()

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 public class manager : MonoBehaviour
 {
-    public GameObject pauseDialog, levelFail, steeringTex, UIControls;
+    public GameObject pauseDialog, levelFail, levelComplete, steeringTex, UIControls;
     public Text timer;
     public float timerVal;
 
@@ -89,6 +89,24 @@ public class manager : MonoBehaviour
         Time.timeScale = 1.0f;
         // Reloads the current scene rather than loading another one.
         Application.LoadLevel(Application.loadedLevel);
+    }
+
+    public void LevelComplete()
+    {
+        print("Level Complete Dialogue!!!");
+        levelComplete.SetActive(true);
+        // The timer no longer fails a completed level.
+        gameOver = true;
+        // Opens the next level's button in the menu, and never locks one again.
+        if (PlayerPrefs.GetInt("LevelComp", 1) < PlayerPrefs.GetInt("LoadLevel", 1) + 1)
+        {
+            PlayerPrefs.SetInt("LevelComp", PlayerPrefs.GetInt("LoadLevel", 1) + 1);
+        }
+        if (PlayerPrefs.GetInt("LoadLevel", 1) == 1)
+        {
+            PlayerPrefs.SetInt("Tutorial", 1);
+        }
+        PlayerPrefs.Save();
     }
 
     public void LevelFailed()
