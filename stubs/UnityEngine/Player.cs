@@ -13,8 +13,6 @@ namespace UnityEngine
         public static float timeScale = 1;
         /// <summary>The frame's seconds times timeScale.</summary>
         public static float deltaTime { get; internal set; }
-        /// <summary>Scaled seconds since launch.</summary>
-        public static float time { get; internal set; }
     }
 
     public static class Input
@@ -116,14 +114,15 @@ namespace UnityEngine.SceneManagement
     {
         private static readonly Dictionary<int, Action> builders = new Dictionary<int, Action>();
         private static readonly List<GameObject> objects = new List<GameObject>();
-        private static readonly List<(float due, Action act)> timers = new List<(float, Action)>();
+        private static readonly List<(double due, Action act)> timers = new List<(double, Action)>();
+        private static double now;
         private static int pending = -1;
 
         public static IEnumerable<GameObject> Objects => objects;
         public static void Register(int buildIndex, Action builder) => builders[buildIndex] = builder;
         public static void LoadScene(int buildIndex) => pending = buildIndex;
         internal static void Add(GameObject obj) => objects.Add(obj);
-        internal static void Schedule(float delay, Action act) => timers.Add((Time.time + delay, act));
+        internal static void Schedule(float delay, Action act) => timers.Add((now + delay, act));
 
         internal static void Remove(GameObject obj)
         {
@@ -168,8 +167,8 @@ namespace UnityEngine.SceneManagement
             {
                 foreach (MonoBehaviour script in Scripts(true).Where(s => !s.gameObject.destroyed)) script.Call(message, null);
             }
-            Time.time += Time.deltaTime;
-            foreach (var timer in timers.Where(t => t.due <= Time.time).ToList())
+            now += Time.deltaTime;
+            foreach (var timer in timers.Where(t => t.due <= now).ToList())
             {
                 timers.Remove(timer);
                 timer.act();
