@@ -148,7 +148,10 @@ public class LevelTests : GameTest
         GameObject passenger = Find("Passenger1.2");
         Transform bus = Find("Bus").transform;
         Park("Pickup1");
-        Run("wait 4");
+        Vector3 start = passenger.transform.position;
+        Run("wait 1");
+        Assert.InRange(Vector3.Distance(start, passenger.transform.position), 1.4f, 1.6f);
+        Run("wait 3");
         Assert.Same(bus, passenger.transform.parent);
         Assert.Equal(0, Vector3.Distance(bus.position, passenger.transform.position), 2);
         Assert.False(Get<PickUpPasngr>("Passenger1.2").walk);
