@@ -238,6 +238,11 @@ public class LevelTests : GameTest
         Run("click Pause", "click MainMenu");
         Assert.Equal(0, Application.loadedLevel);
         Assert.Equal(1, Time.timeScale);
+
+        PlayLevel(3);
+        Run("wait 160", "key Escape", "key Escape");
+        Assert.True(Find("LevelFail").activeSelf);
+        Assert.True(Time.timeScale < 0.001f);
     }
 
     [Fact]

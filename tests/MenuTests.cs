@@ -50,6 +50,7 @@ public class MenuTests : GameTest
         Start.Launch();
         Run("click play", "click help", "key Escape");
         Assert.Equal("help True, levels False", Get<Animator>("Canvas").ToString());
+        Assert.Equal("pitch 1, 3 one-shots played", Get<AudioSource>("Menu").ToString());
         Run("key Escape");
         Assert.Equal("help False, levels False", Get<Animator>("Canvas").ToString());
         Run("key Escape");

@@ -129,7 +129,8 @@ public class Buscontrol : MonoBehaviour
         visualWheel.transform.rotation = rotation;
     }
 
-    public void FixedUpdate()
+    // Keys are read once per frame here; FixedUpdate may run several times or not at all in a frame.
+    void Update()
     {
 
         if (Input.GetKeyDown(KeyCode.O))
@@ -142,6 +143,10 @@ public class Buscontrol : MonoBehaviour
             GetComponent<Animation>().Play("close", PlayMode.StopAll);
 
         }
+    }
+
+    public void FixedUpdate()
+    {
 
         // Parking only counts while inside a stop, touching its front, and clear of all four
         // boundary triggers; leaving any of them resets the timer.

@@ -140,7 +140,6 @@ public class MainMenuManager : MonoBehaviour
         // toggles the quit dialog.
         if (Input.GetKeyDown(KeyCode.Escape))
         {
-            GetComponent<AudioSource>().PlayOneShot(tick);
             if (levels)
             {
                 backLevels();
@@ -151,6 +150,7 @@ public class MainMenuManager : MonoBehaviour
             }
             else
             {
+                GetComponent<AudioSource>().PlayOneShot(tick);
                 if (quit)
                 {
                     quit = false;

@@ -9,6 +9,8 @@ public class manager : MonoBehaviour
 
     private bool pause;
     private bool gameOver;
+    // The time scale that Pause found, so Resume keeps a failed level or the brake prompt frozen.
+    private float timeScaleBeforePause = 1.0f;
     // Use this for initialization
     void Start()
     {
@@ -54,6 +56,7 @@ public class manager : MonoBehaviour
         UIControls.SetActive(false);
         HZInterstitialAd.fetch("default");
         HZInterstitialAd.show("default");
+        timeScaleBeforePause = Time.timeScale;
         // Set after the ad calls, so the game is almost frozen behind the pause dialog.
         Time.timeScale = 0.00000000001f;
     }
@@ -64,7 +67,7 @@ public class manager : MonoBehaviour
         steeringTex.GetComponent<Image>().enabled = true;
         UIControls.SetActive(true);
         pause = false;
-        Time.timeScale = 1.0f;
+        Time.timeScale = timeScaleBeforePause;
     }
 
     public void Restart()
