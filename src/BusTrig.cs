@@ -26,7 +26,7 @@ public class BusTrig : MonoBehaviour
 
             Buscontrol.park = true;
             // Remembers this stop so Buscontrol can destroy it once parking completes.
-            Buscontrol.BusStop = transform.gameObject;
+            Buscontrol.BusStop = gameObject;
 
         }
     }

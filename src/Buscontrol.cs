@@ -68,7 +68,7 @@ public class Buscontrol : MonoBehaviour
 
     public GameObject gearBtn;
     public Sprite R, D;
-    bool FrwrdRvrse = true;
+    bool forwardGear = true;
 
     public GameObject ShowBoard;
 
@@ -86,7 +86,7 @@ public class Buscontrol : MonoBehaviour
         {
             // Passengers come from the LevelManager child at index LoadLevel minus one, so level 1
             // uses child 0.
-            Passengers[i] = LevelManager.transform.GetChild(PlayerPrefs.GetInt("LoadLevel",1) - 1).transform.GetChild(i).transform.gameObject;
+            Passengers[i] = LevelManager.transform.GetChild(PlayerPrefs.GetInt("LoadLevel",1) - 1).GetChild(i).gameObject;
         }
     }
 
@@ -313,7 +313,7 @@ public class Buscontrol : MonoBehaviour
     public void RaceBtnDown()
     {
 
-        if (FrwrdRvrse)
+        if (forwardGear)
         {
             speed = 1;
             ReverseLights.SetActive(false);
@@ -386,22 +386,22 @@ public class Buscontrol : MonoBehaviour
     {
         float yDown = 20;
 
-        Vector3 G = (Vector3)gearBtn.transform.GetComponent<RectTransform>().anchoredPosition;
+        Vector2 position = gearBtn.GetComponent<RectTransform>().anchoredPosition;
         // The button's y position holds the gear state: -20 shows R and moves up, otherwise it
-        // shows D and moves down; FrwrdRvrse flips in step.
-        if (G.y == -20)
+        // shows D and moves down; forwardGear flips in step.
+        if (position.y == -yDown)
         {
             gearBtn.GetComponent<Image>().sprite = D;
-            G.y = yDown;
+            position.y = yDown;
         }
         else
         {
             gearBtn.GetComponent<Image>().sprite = R;
 
-            G.y = -yDown;
+            position.y = -yDown;
         }
-        gearBtn.GetComponent<RectTransform>().anchoredPosition = G;
-        FrwrdRvrse = !FrwrdRvrse;
+        gearBtn.GetComponent<RectTransform>().anchoredPosition = position;
+        forwardGear = !forwardGear;
     }
 
     public void CamViews()

@@ -16,7 +16,7 @@ public class TutorialCol : MonoBehaviour {
 	void Update () {
         // Checks for a speed of exactly 1, so a speed that passes over 1 without equalling it
         // leaves the prompt on.
-        if (Bus.GetComponent < Buscontrol>().speed == 1) {
+        if (Bus.GetComponent<Buscontrol>().speed == 1) {
             RaceBtnPressIns.SetActive(false);
         }
 	}

@@ -19,7 +19,7 @@ public class brakePress : MonoBehaviour {
     void OnTriggerEnter(Collider col) 
     {
         // Only an object tagged "Bus" starts the brake prompt.
-        if (col.transform.gameObject.tag == "Bus") 
+        if (col.transform.tag == "Bus") 
         {
             BrakePressImg.SetActive(true);
             // A near-zero scale rather than 0 nearly freezes the game, and 1 restores it.

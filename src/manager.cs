@@ -32,7 +32,7 @@ public class manager : MonoBehaviour
         }
 
         // The cast truncates toward zero, so 4.7 shows "4" and -0.3 shows "0".
-        timer.text = string.Empty + (int)timerVal;
+        timer.text = ((int)timerVal).ToString();
 
         // Escape toggles between pause and resume.
         if (Input.GetKeyDown(KeyCode.Escape))
