@@ -1,4 +1,4 @@
-// The builders of the two scenes that the scripts assume (shared/jobs.md): the objects, tags,
+// The builders of the two scenes that the scripts assume: the objects, tags,
 // components and references that the scripts use, as Unity's scene files would hold them.
 using System;
 using System.Collections.Generic;

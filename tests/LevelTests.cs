@@ -5,7 +5,7 @@ using Xunit;
 public class LevelTests : GameTest
 {
     [Fact]
-    public void L1_SetUpTurnsOnTheSavedLevelAndItsTimer()
+    public void SetUpTurnsOnTheSavedLevelAndItsTimer()
     {
         PlayLevel(5);
         Assert.True(Find("Passengers5").activeSelf);
@@ -17,7 +17,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void L1_TheTutorialShowsOnLevelOneUntilItIsSaved()
+    public void TheTutorialShowsOnLevelOneUntilItIsSaved()
     {
         PlayLevel(1);
         Assert.True(Find("Tutorial").activeSelf);
@@ -29,7 +29,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void L2_DrivingFromKeysOrTouch()
+    public void DrivingFromKeysOrTouch()
     {
         PlayLevel(2);
         Run("axis Vertical 0.5", "axis Horizontal -1");
@@ -56,7 +56,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void L3_GearSwapsDirectionAndCamViewsSwapsCameras()
+    public void GearSwapsDirectionAndCamViewsSwapsCameras()
     {
         PlayLevel(2);
         Run("click GearBtn", "click RaceBtnDown");
@@ -81,7 +81,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void L4_DoorsOpenAndCloseFromKeysAndButtons()
+    public void DoorsOpenAndCloseFromKeysAndButtons()
     {
         PlayLevel(2);
         Run("key O");
@@ -95,7 +95,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void L5_ParkingCompletesAStopThenGivesTheControlsBack()
+    public void ParkingCompletesAStopThenGivesTheControlsBack()
     {
         PlayLevel(2);
         Run("enter Pickup2.Trigger", "enter Pickup2.Front", "wait 3");
@@ -131,7 +131,7 @@ public class LevelTests : GameTest
     [InlineData("enter Pickup2.Backward", "exit Pickup2.Backward")]
     [InlineData("exit Pickup2.Trigger", "enter Pickup2.Trigger")]
     [InlineData("exit Pickup2.Front", "enter Pickup2.Front")]
-    public void L5_ABoundaryZoneOrLeavingTheStopHidesAndResetsTheSlider(string leave, string comeBack)
+    public void ABoundaryZoneOrLeavingTheStopHidesAndResetsTheSlider(string leave, string comeBack)
     {
         PlayLevel(2);
         Run("enter Pickup2.Trigger", "enter Pickup2.Front", "wait 2", leave);
@@ -142,7 +142,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void L6_TheFirstStopBoardsThePassengersAndTheNextDropsThem()
+    public void TheFirstStopBoardsThePassengersAndTheNextDropsThem()
     {
         PlayLevel(1);
         GameObject passenger = Find("Passenger1.2");
@@ -167,7 +167,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void L7_DroppingThePassengersOffCompletesTheLevelAndOpensTheNext()
+    public void DroppingThePassengersOffCompletesTheLevelAndOpensTheNext()
     {
         PlayLevel(1);
         Park("Pickup1");
@@ -191,7 +191,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void L7_CompletingALevelNeverLowersTheSavedProgress()
+    public void CompletingALevelNeverLowersTheSavedProgress()
     {
         PlayLevel(5);
         PlayerPrefs.SetInt("LoadLevel", 3);
@@ -201,7 +201,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void L8_TheTimerCountsDownThenFailsTheLevelOnce()
+    public void TheTimerCountsDownThenFailsTheLevelOnce()
     {
         PlayLevel(1);
         Assert.Equal("118", Get<Text>("Timer").text);
@@ -216,7 +216,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void L9_PauseResumeRestartAndMainMenu()
+    public void PauseResumeRestartAndMainMenu()
     {
         PlayLevel(3);
         Run("key Escape");
@@ -246,7 +246,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void L10_TheTutorialPromptsTheRaceButtonThenTheBrake()
+    public void TheTutorialPromptsTheRaceButtonThenTheBrake()
     {
         PlayLevel(1);
         Assert.True(Find("HelpText").activeSelf);
@@ -276,7 +276,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void L11_ThePointerFacesItsTarget()
+    public void ThePointerFacesItsTarget()
     {
         PlayLevel(2);
         Run("enter Pickup1.Trigger");

@@ -4,7 +4,7 @@ using Xunit;
 public class MenuTests : GameTest
 {
     [Fact]
-    public void M1_OpeningTheMenuOpensSavedLevelsRestoresSoundAndTime()
+    public void OpeningTheMenuOpensSavedLevelsRestoresSoundAndTime()
     {
         PlayerPrefs.SetInt("LevelComp", 4);
         PlayerPrefs.SetInt("sound", 0);
@@ -24,7 +24,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void M2_SoundChoiceIsSavedAndRestoredAndAMissingChoiceMeansOn()
+    public void SoundChoiceIsSavedAndRestoredAndAMissingChoiceMeansOn()
     {
         Start.Launch();
         Assert.True(Find("soundOnM").activeSelf);
@@ -43,7 +43,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void M3_EscapeClosesTheTopmostPanelElseTogglesQuit()
+    public void EscapeClosesTheTopmostPanelElseTogglesQuit()
     {
         bool quit = false;
         Application.quitting += () => quit = true;
@@ -65,7 +65,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void M4_AnOpenLevelButtonSavesItsLevelAndLoadsTheLevelScene()
+    public void AnOpenLevelButtonSavesItsLevelAndLoadsTheLevelScene()
     {
         PlayerPrefs.SetInt("LevelComp", 2);
         Start.Launch();
@@ -80,7 +80,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void M5_MoreAndTryThisOpenTheStorePages()
+    public void MoreAndTryThisOpenTheStorePages()
     {
         Start.Launch();
         Run("click more", "click TryThis");
@@ -89,7 +89,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void M6_TheMenuShowsOneInterstitialOnceLoaded()
+    public void TheMenuShowsOneInterstitialOnceLoaded()
     {
         Start.Launch();
         Run("wait 1");
